@@ -31,7 +31,6 @@ namespace UnityEngine
         public bool activeSelf { get; private set; } = true;
         public Transform transform { get; }
 
-        // A new GameObject is active and belongs to the current scene.
         public GameObject()
         {
             transform = AddComponent<Transform>();
@@ -104,7 +103,6 @@ namespace UnityEngine
     {
         public static int loadedLevel { get; private set; }
 
-        // Loading a level ends the current scene's objects.
         public static void LoadLevel(int index)
         {
             loadedLevel = index;
@@ -130,13 +128,12 @@ namespace UnityEngine
         public static float Lerp(float a, float b, float t) => a + (b - a) * System.Math.Clamp(t, 0f, 1f);
     }
 
-    // The engine's part of a frame, which the host runs; not a member of Unity's.
+    // The engine's part of a frame, which the host runs: not Unity's.
     public static class Engine
     {
         internal static readonly List<GameObject> scene = new List<GameObject>();
 
-        // Each behaviour on an active object of the scene gets its Start once before its first
-        // Update, then Update. Objects destroyed or unloaded during the frame go at its end.
+        // Start once before the first Update, for each behaviour on an active object of the scene.
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
