@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -8,8 +7,6 @@ public class GameTests
 {
     const float frame = 1 / 60f;
 
-    static readonly string[] captions = { "StoryText1", "StoryText2", "InstructionText1", "InstructionText2", "FoundFuseText", "TimeToLeave" };
-
     public GameTests() => Application.LoadLevel(0);
 
     static void Run(float seconds)
@@ -18,99 +15,69 @@ public class GameTests
             Engine.Frame(frame);
     }
 
-    static UIController Captions()
-    {
-        var ui = new GameObject().AddComponent<UIController>();
-        foreach (var name in captions)
-        {
-            var caption = new GameObject();
-            caption.SetActive(false);
-            typeof(UIController).GetField(name).SetValue(ui, caption);
-        }
-        ui.FoundFuseText.AddComponent<TextMesh>();
-        return ui;
-    }
-
-    static string Shown(UIController ui) =>
-        string.Join(" ", captions.Where(name => ((GameObject)typeof(UIController).GetField(name).GetValue(ui)).activeSelf));
-
-    static Witch Witch()
-    {
-        new GameObject { tag = "Player" }.transform.position = new Vector3(0, 1.6f, 0);
-        var witch = new GameObject { tag = "Witch" };
-        witch.transform.position = new Vector3(3, 0, 4);
-        witch.AddComponent<AudioSource>();
-        return witch.AddComponent<Witch>();
-    }
-
     [Fact]
     public void TriggerPressStartsTheGame()
     {
-        var rig = new GameObject();
-        var blackCamera = new GameObject();
-        blackCamera.SetActive(false);
-        var title = new GameObject().AddComponent<TriggerToBegin>();
-        (title.cardboard, title.blackCamera) = (rig, blackCamera);
+        var title = Scenes.Title();
         Run(1);
-        Assert.True(rig.activeSelf);
-        Assert.False(blackCamera.activeSelf);
+        Assert.True(title.cardboard.activeSelf);
+        Assert.False(title.blackCamera.activeSelf);
         Assert.Equal(0, Application.loadedLevel);
 
         Cardboard.SDK.Triggered = true;
         Engine.Frame(frame);
         Cardboard.SDK.Triggered = false;
-        Assert.False(rig.activeSelf);
-        Assert.True(blackCamera.activeSelf);
+        Assert.False(title.cardboard.activeSelf);
+        Assert.True(title.blackCamera.activeSelf);
         Assert.Equal(1, Application.loadedLevel);
     }
 
     [Fact]
     public void IntroCaptionsShowInOrderEachForItsOwnTime()
     {
-        var ui = Captions();
+        Scenes.Level1(out var ui);
         (ui.story1TextTime, ui.story2TextTime, ui.instruction1TextTime, ui.instruction2TextTime) = (1, 2, 3, 4);
         Run(0.5f);
-        Assert.Equal("StoryText1", Shown(ui));
+        Assert.Equal("StoryText1", Scenes.Shown(ui));
         Run(1.5f);
-        Assert.Equal("StoryText2", Shown(ui));
+        Assert.Equal("StoryText2", Scenes.Shown(ui));
         Run(2.5f);
-        Assert.Equal("InstructionText1", Shown(ui));
+        Assert.Equal("InstructionText1", Scenes.Shown(ui));
         Run(3.5f);
-        Assert.Equal("InstructionText2", Shown(ui));
+        Assert.Equal("InstructionText2", Scenes.Shown(ui));
         Run(3);
-        Assert.Equal("", Shown(ui));
+        Assert.Equal("", Scenes.Shown(ui));
     }
 
     [Fact]
     public void FoundFuseCaptionShowsTheCountForItsTime()
     {
-        var ui = Captions();
+        Scenes.Level1(out var ui);
         Run(21);
         ui.foundFuses = 2;
         ui.foundFuse();
         Run(2.9f);
-        Assert.Equal("FoundFuseText", Shown(ui));
-        Assert.Equal("Found Fuse (2/2)", ui.FoundFuseText.GetComponent<TextMesh>().text);
+        Assert.Equal("FoundFuseText \"Found Fuse (2/2)\"", Scenes.Shown(ui));
         Run(0.2f);
-        Assert.Equal("", Shown(ui));
+        Assert.Equal("", Scenes.Shown(ui));
     }
 
     [Fact]
     public void TimeToLeaveCaptionShowsForItsTime()
     {
-        var ui = Captions();
+        Scenes.Level1(out var ui);
         Run(21);
         ui.timeToLeave();
         Run(2.9f);
-        Assert.Equal("TimeToLeave", Shown(ui));
+        Assert.Equal("TimeToLeave", Scenes.Shown(ui));
         Run(0.2f);
-        Assert.Equal("", Shown(ui));
+        Assert.Equal("", Scenes.Shown(ui));
     }
 
     [Fact]
     public void WitchTurnsToThePlayerAndFadesIn()
     {
-        var witch = Witch();
+        var witch = Scenes.Level1(out _);
         var crying = witch.GetComponent<AudioSource>();
         Engine.Frame(0);
         Assert.Equal(0, witch.transform.forward.y);
@@ -132,7 +99,7 @@ public class GameTests
     [Fact]
     public void FadingOutWitchLeavesTheScene()
     {
-        var witch = Witch();
+        var witch = Scenes.Level1(out _);
         var crying = witch.GetComponent<AudioSource>();
         Run(5);
         float volume = crying.volume;
