@@ -35,8 +35,8 @@ public class UIController : MonoBehaviour {
     //time in seconds the need to leave text is displayed for
     public float needToLeaveTextTime = 3.0f;
 
-    //counter to keep track of the timers
-    float counter;
+    //counters to keep track of the timers: the intro captions, the found fuse text and the need to leave text
+    float counter, fuseCounter, leaveCounter;
 
     //the text to be displayed
     public GameObject StoryText1;
@@ -56,6 +56,8 @@ public class UIController : MonoBehaviour {
     {
         //update the counter
         counter += Time.deltaTime;
+        fuseCounter += Time.deltaTime;
+        leaveCounter += Time.deltaTime;
 
         //active the first story text if we havent displayed it yet
         if (!displayedStory1)
@@ -128,7 +130,7 @@ public class UIController : MonoBehaviour {
             FoundFuseText.SetActive(true);
 
             //check if we have displayed the text long enough
-            if(counter > foundFuseTextTime)
+            if(fuseCounter > foundFuseTextTime)
             {
                 //set that we are done
                 displayingFoundFuseText = false;
@@ -144,7 +146,7 @@ public class UIController : MonoBehaviour {
             TimeToLeave.SetActive(true);
 
             //check if we have displayed the text long enough
-            if (counter > needToLeaveTextTime)
+            if (leaveCounter > needToLeaveTextTime)
             {
                 //set that we are done
                 displayingTimeToLeaveText = false;
@@ -161,13 +163,13 @@ public class UIController : MonoBehaviour {
         // 2 is fixed in the text.
         FoundFuseText.GetComponent<TextMesh>().text = "Found Fuse (" + foundFuses + "/2)";
         displayingFoundFuseText = true;
-        counter = 0;
+        fuseCounter = 0;
     }
 
     //function called when the player is taking too long
     public void timeToLeave()
     {
         displayingTimeToLeaveText = true;
-        counter = 0;
+        leaveCounter = 0;
     }
 }
